@@ -1,0 +1,6 @@
+public sealed class DummyState : IState
+{
+    public void Update(float deltaTime)
+    {
+    }
+}
