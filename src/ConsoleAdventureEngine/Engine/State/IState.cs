@@ -1,0 +1,4 @@
+public interface IState
+{
+    void Update(float deltaTime);
+}
