@@ -42,9 +42,11 @@ public class MazeState : IState
             output.Append($"\x1b[{y + 2};1H").Append(row);
         }
 
+        // the line under the maze, cleared once the player steps off the exit
+        output.Append($"\x1b[{Maze.Length + 2};1H\x1b[K");
         if (Maze[_playerY][_playerX] == 'E')
         {
-            output.Append($"\x1b[{Maze.Length + 2};1HThe maze is solved!");
+            output.Append("The maze is solved!");
         }
 
         Console.Write(output.ToString());
