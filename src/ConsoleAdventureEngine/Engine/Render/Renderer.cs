@@ -15,6 +15,7 @@ public class Renderer
     char[] _chars;
     float[] _depths;
     byte[] _colours;
+    Matrix4x4 _projection;
 
     public Renderer(int width, int height)
     {
@@ -28,6 +29,9 @@ public class Renderer
         _chars = new char[width * height];
         _depths = new float[width * height];
         _colours = new byte[width * height];
+
+        // terminal cells are about twice as tall as wide
+        _projection = Matrix4x4.Projection(FieldOfView, 2f * height / width, Near, Far);
         ClearBuffer();
     }
 
@@ -42,10 +46,8 @@ public class Renderer
     {
         if (a.Z <= Near || b.Z <= Near) return;
 
-        // terminal cells are about twice as tall as wide
-        var projection = Matrix4x4.Projection(FieldOfView, 2f * _height / _width, Near, Far);
-        Vector4 pa = projection * a;
-        Vector4 pb = projection * b;
+        Vector4 pa = _projection * a;
+        Vector4 pb = _projection * b;
 
         float x0 = (pa.X / pa.W + 1f) * 0.5f * _width;
         float y0 = (1f - pa.Y / pa.W) * 0.5f * _height;
