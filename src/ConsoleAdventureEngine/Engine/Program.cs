@@ -31,7 +31,7 @@ class Program
             Input.HandleInput();
 
             // exit the game
-            HandleSystemImput();
+            HandleSystemInput();
 
             float deltaTime = UpdateTime();
 
@@ -45,7 +45,7 @@ class Program
         }
     }
 
-    static void HandleSystemImput()
+    static void HandleSystemInput()
     {
         switch (Input.Key)
         {
