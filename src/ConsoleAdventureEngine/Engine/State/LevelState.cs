@@ -49,11 +49,11 @@ public class LevelState : IState
                 Vector4 p1 = mat * _cube.Pairs[i];
                 Vector4 p2 = mat * _cube.Pairs[i + 1];
 
-                _renderer.DrawLine3D((Vector3)p1, (Vector3)p2, '*', (byte)255);
+                _renderer.DrawLine3D((Vector3)p1, (Vector3)p2, '*', 255);
             }
         }
 
-        _renderer.PostProcess('*', 0, 20, (@"@O*o+-: "));
+        _renderer.PostProcess('*', 0, 20, "@O*o+-: ");
         _renderer.Draw();
     }
 
