@@ -22,25 +22,25 @@ public struct Matrix4x4
     public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
     {
         var result = new Matrix4x4();
-        for (int l = 0; l < 4; l++)
+        for (int column = 0; column < 4; column++)
         {
-            for (int h = 0; h < 4; h++)
+            for (int row = 0; row < 4; row++)
             {
-                result.M[h, l] = a.M[h, 0] * b.M[0, l] + a.M[h, 1] * b.M[1, l] + a.M[h, 2] * b.M[2, l] + a.M[h, 3] * b.M[3, l];
+                result.M[row, column] = a.M[row, 0] * b.M[0, column] + a.M[row, 1] * b.M[1, column] + a.M[row, 2] * b.M[2, column] + a.M[row, 3] * b.M[3, column];
             }
         }
         return result;
     }
 
     // Vector * matrix
-    public static Vector4 operator *(Matrix4x4 m, Vector3 i)
+    public static Vector4 operator *(Matrix4x4 m, Vector3 v)
     {
         return new Vector4()
         {
-            X = i.X * m.M[0, 0] + i.Y * m.M[1, 0] + i.Z * m.M[2, 0] + m.M[3, 0],
-            Y = i.X * m.M[0, 1] + i.Y * m.M[1, 1] + i.Z * m.M[2, 1] + m.M[3, 1],
-            Z = i.X * m.M[0, 2] + i.Y * m.M[1, 2] + i.Z * m.M[2, 2] + m.M[3, 2],
-            W = i.X * m.M[0, 3] + i.Y * m.M[1, 3] + i.Z * m.M[2, 3] + m.M[3, 3]
+            X = v.X * m.M[0, 0] + v.Y * m.M[1, 0] + v.Z * m.M[2, 0] + m.M[3, 0],
+            Y = v.X * m.M[0, 1] + v.Y * m.M[1, 1] + v.Z * m.M[2, 1] + m.M[3, 1],
+            Z = v.X * m.M[0, 2] + v.Y * m.M[1, 2] + v.Z * m.M[2, 2] + m.M[3, 2],
+            W = v.X * m.M[0, 3] + v.Y * m.M[1, 3] + v.Z * m.M[2, 3] + m.M[3, 3]
         };
     }
 
